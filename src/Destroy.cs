@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Destroy : MonoBehaviour
+{
+    public GameObject gate;
+    public GameObject text;
+    /// <summary>
+    /// Fires every physics step while the player stands inside, so the prompt shows and X is polled
+    /// each step.
+    /// </summary>
+    private void OnTriggerStay(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            text.SetActive(true);
+            // Disabling the cube first stops further trigger callbacks, so each cube adds to the
+            // count only once.
+            if (gameObject.activeInHierarchy && Input.GetKeyDown(KeyCode.X))
+            {
+                gameObject.SetActive(false);
+                gate.GetComponent<OpenGate>().count += 1;
+            }
+        }
+    }
+}

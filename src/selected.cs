@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class selected : MonoBehaviour
+{
+    private Color bir;
+    private Color iki;
+    public Color select;
+    public SkinnedMeshRenderer skin;
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Keeps the first two material colors so OnMouseExit can restore them; the renderer needs
+        // at least two materials.
+        bir = skin.materials[0].color;
+        iki = skin.materials[1].color;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    private void OnMouseEnter()
+    {
+        print("1");
+        skin.materials[0].color = select;
+        skin.materials[1].color = select;
+    }
+
+    private void OnMouseOver()
+    {
+        print("2");
+        skin.materials[0].color = select;
+        skin.materials[1].color = select;
+    }
+
+    private void OnMouseExit()
+    {
+        print("3");
+        skin.materials[0].color = bir;
+        skin.materials[1].color = iki;
+    }
+}

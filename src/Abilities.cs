@@ -45,6 +45,7 @@ public class Abilities : MonoBehaviour
     private float ec;
     //Char Attribute's
     private float startHealth;
+    private float startDmg;
     public float Health = 100f;
     public float HealthRegen = 0.5f;
     public float atkDmg = 40f;
@@ -68,6 +69,8 @@ public class Abilities : MonoBehaviour
     private bool fireAnim = false;
     private bool airAnim = false;
     private float timer = 0f;
+    private float fireTimer = 0f;
+    private float airTimer = 0f;
 
     public GameObject charBar;
     public void Start()
@@ -80,7 +83,7 @@ public class Abilities : MonoBehaviour
         // Most elements are tested first so a full set is not caught by the air branch. Other
         // combinations, such as water or earth alone, keep the base stats.
         if (water && fire && air && earth){
-            startHealth = 200f;
+            startHealth += 200f;
             Health += 200f;
             HealthRegen += 2.5f;
             atkDmg += 20f;
@@ -104,6 +107,7 @@ public class Abilities : MonoBehaviour
             atkDmg += 5f;
             CDR += 9f;
         }
+        startDmg = atkDmg;
         // CDR is a percentage: with air alone CDR is 10, so wc = 15 - 1.5 = 13.5 s; with all four
         // it is 45, giving 8.25 s.
         wc = w - ( w * CDR / 100) ; //15
@@ -122,8 +126,8 @@ public class Abilities : MonoBehaviour
         earthSkill();
         Death();
         // In titan form Health and atkDmg are reset to the titan values every frame, and the clamp
-        // below caps Health at startHealth in the same frame. On expiry titantimer becomes 5, so
-        // later forms last 5 s, not 15.
+        // below caps Health at startHealth in the same frame. On expiry atkDmg returns to the value
+        // that Start gave it, and titantimer to 15 for the next form.
         if (titanform){
             titantimer -= Time.deltaTime;
             Health = titanHealth;
@@ -131,11 +135,9 @@ public class Abilities : MonoBehaviour
             if (titantimer <= 0f){
                 player.gameObject.transform.localScale -= titanScale;
                 Health = 300f;
-                HealthRegen = 3f;
-                atkDmg = 30f;
-                CDR = 45f;
+                atkDmg = startDmg;
                 titanform = false;
-                titantimer = 5f;
+                titantimer = 15f;
             }
         }
         // A cooldown only counts while its skill is spent; the refill reads CDR at that moment, so
@@ -184,22 +186,22 @@ public class Abilities : MonoBehaviour
         }
              if (fireAnim){
             GetComponent<Control>().enabled = false;
-            timer += Time.deltaTime;
-            if (timer > 1f){
+            fireTimer += Time.deltaTime;
+            if (fireTimer > 1f){
                 GetComponent<Control>().enabled = true;
                 fireAnim = false;
-                timer = 0f;
+                fireTimer = 0f;
             }
         }
 
 
          if (airAnim){
             GetComponent<Control>().enabled = false;
-            timer += Time.deltaTime;
-            if (timer > 1f){
+            airTimer += Time.deltaTime;
+            if (airTimer > 1f){
                 GetComponent<Control>().enabled = true;
                 airAnim = false;
-                timer = 0f;
+                airTimer = 0f;
             }
         }
         // Regenerates only while alive and below max; Health is clamped to startHealth and floored

@@ -46,8 +46,9 @@ public class Control : MonoBehaviour
             // Looking at a point one unit above the ground tilts the forward axis slightly upward,
             // so Translate moves along that tilted forward.
             transform.LookAt(new Vector3(hit1.point.x, hit1.point.y + 1, hit1.point.z));
-            // Arriving at this marker (tag ControlCheck) in OnTriggerEnter is what stops the run.
-            Destroy(Instantiate(controlCheck, hit1.point, Quaternion.identity), 7f);
+            // Arriving at this marker (tag ControlCheck) in OnTriggerEnter is what stops the run, so
+            // it stays until then.
+            Instantiate(controlCheck, hit1.point, Quaternion.identity);
             animator.SetBool("run", true);
             isRun = true;
         }
@@ -65,7 +66,7 @@ public class Control : MonoBehaviour
             
             Destroy(Instantiate(mouseEffect, hit1.point, Quaternion.identity), 4f);
             transform.LookAt(new Vector3(hit1.point.x, hit1.point.y + 1, hit1.point.z));
-            Destroy(Instantiate(controlCheck, hit1.point, Quaternion.identity), 7f);
+            Instantiate(controlCheck, hit1.point, Quaternion.identity);
             speed = 15;
             dash = true;
             dash1 = true;
@@ -103,6 +104,7 @@ public class Control : MonoBehaviour
             animator.SetBool("run", false);
             animator.SetTrigger("attack");
             isAttack = true;
+            isRun = false;
 
             secondclick = true;
             firstclick = false;

@@ -13,7 +13,7 @@ public class DestroyCube : MonoBehaviour
         {
             text.SetActive(true);
             // Deactivating before counting keeps one cube from adding twice.
-            if (gameObject.activeInHierarchy && Input.GetKeyDown(KeyCode.X))
+            if (gameObject.activeInHierarchy && Input.GetKey(KeyCode.X))
             {
                 gameObject.SetActive(false);
                 platform.GetComponent<CreatePlatform>().count += 1;

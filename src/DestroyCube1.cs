@@ -13,7 +13,7 @@ public class DestroyCube1 : MonoBehaviour
         {
             text.SetActive(true);
             // The cube disables itself, so it cannot count again.
-            if (gameObject.activeInHierarchy && Input.GetKeyDown(KeyCode.X))
+            if (gameObject.activeInHierarchy && Input.GetKey(KeyCode.X))
             {
                 gameObject.SetActive(false);
                 platform.GetComponent<Destroywall>().count += 1;

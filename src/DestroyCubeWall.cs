@@ -13,7 +13,7 @@ public class DestroyCubeWall : MonoBehaviour
         {
             text.SetActive(true);
             // Self-disable means one increment per cube.
-            if (gameObject.activeInHierarchy && Input.GetKeyDown(KeyCode.X))
+            if (gameObject.activeInHierarchy && Input.GetKey(KeyCode.X))
             {
                 gameObject.SetActive(false);
                 platform.GetComponent<Destroywall>().count += 1;

@@ -70,11 +70,11 @@ public class SimpleAttack : MonoBehaviour
                 other.GetComponent<Boss>().Health -= baseDamagetoEnemy;
                 attack = true;
             }
-            // Tsunami slowing ignores the cooldown and applies on every collision, but
-            // SmallEnemy.Update resets speed each frame.
+            // Tsunami slowing ignores the cooldown and applies on every collision; it lowers the
+            // chase speed that SmallEnemy.Update gives its agent.
             if (other.CompareTag("Enemy") && tsunami)
             {
-                other.GetComponent<NavMeshAgent>().speed = 1;
+                other.GetComponent<SmallEnemy>().speed = 1;
             }
         }
         else if(!isPlayer && other.CompareTag("Player") && !attack)

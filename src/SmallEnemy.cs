@@ -16,6 +16,7 @@ public class SmallEnemy : MonoBehaviour
     GameObject player;
     float timer1;
     public float distance;
+    public float speed = 3;
     public bool isUseMagic;
     public GameObject death_effect;
     bool isHurt;
@@ -34,7 +35,8 @@ public class SmallEnemy : MonoBehaviour
         agent.SetDestination(player.transform.position);
         if (Mathf.Abs(Vector3.Distance(transform.position, player.transform.position)) <= distance)
         {
-            // Speed, not a cleared path, holds it in place; outside the range it goes back to 3.
+            // Speed, not a cleared path, holds it in place; outside the range it goes back to speed,
+            // which the tsunami lowers.
             agent.speed = 0;
 
             // Turning stops when closer than 1.5 units.
@@ -60,7 +62,7 @@ public class SmallEnemy : MonoBehaviour
         }
         else
         {
-            agent.speed = 3;
+            agent.speed = speed;
         }
         if(isHurt)
         {

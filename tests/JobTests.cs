@@ -108,6 +108,10 @@ public class JobTests
         var camera = Camera.main.transform.position;
         Assert.Equal(p.y + 11f, camera.y, 3);
         Assert.Equal(p.z - 4f, camera.z, 3);
+        Play.Click(60f, 10f);
+        Play.Wait(10.5f);
+        Assert.False(control.isRun);
+        Assert.InRange(Play.Player.transform.position.x, 59f, 60f);
     }
 
     [Fact]
@@ -136,6 +140,10 @@ public class JobTests
         Assert.InRange(Play.Player.transform.position.z, -24.5f, -23.5f);
         Assert.Equal(6f, control.speed);
         Assert.False(box.isTrigger);
+        Play.WalkTo(0f, -10f);
+        Play.Click(-95f, 60f, 1);
+        Play.Wait(8.5f);
+        Assert.InRange(Play.Player.transform.position.x, -95f, -94f);
     }
 
     [Fact]
@@ -156,6 +164,15 @@ public class JobTests
         Assert.False(control.isAttack);
         Assert.Equal(6f, control.speed);
         Assert.Equal(60f, enemy.Health);
+        // A lunge started while running goes at 15 too.
+        Play.WalkTo(0f, 4f);
+        Play.Click(0f, -20f);
+        float from = Play.Player.transform.position.z;
+        var at = enemy.transform.position;
+        Play.Click(at.x, at.z);
+        Play.Click(at.x, at.z);
+        Play.Wait(0.1f);
+        Assert.InRange(Play.Player.transform.position.z - from, 1f, 2f);
     }
 
     [Theory]
@@ -163,9 +180,14 @@ public class JobTests
     [InlineData("level2", 150f, 1f, 45f, 10f)]
     [InlineData("level3", 175f, 1.5f, 50f, 15f)]
     [InlineData("level4", 250f, 2f, 55f, 30f)]
-    public void ElementsSetTheStatsAndHealthRegeneratesUpToTheMaximum(string level, float health, float regen, float damage, float cdr)
+    [InlineData("level4", 300f, 3f, 60f, 45f, true)]
+    public void ElementsSetTheStatsAndHealthRegeneratesUpToTheMaximum(string level, float health, float regen, float damage, float cdr, bool earth = false)
     {
-        Play.Load(level);
+        Engine.Reset();
+        Scenes.Register();
+        Engine.Load(level);
+        Play.Get<Abilities>("mainchar").earth = earth;
+        Play.Frame();
         var a = Play.Get<Abilities>("mainchar");
         Assert.Equal((health, regen, damage, cdr), (a.Health, a.HealthRegen, a.atkDmg, a.CDR));
         a.Health = health - 50f;
@@ -207,7 +229,7 @@ public class JobTests
     }
 
     [Fact]
-    public void TitanFormGrowsThePlayerAndHoldsTheTitanStatsForFifteenThenFiveSeconds()
+    public void TitanFormGrowsThePlayerAndHoldsTheTitanStatsForFifteenSecondsEachTime()
     {
         Play.Load("level4");
         var a = Play.Get<Abilities>("mainchar");
@@ -222,7 +244,7 @@ public class JobTests
         Assert.Equal(2f, a.player.transform.localScale.x);
         Play.Wait(0.2f);
         Assert.Equal(1f, a.player.transform.localScale.x);
-        Assert.Equal((3f, 30f, 45f), (a.HealthRegen, a.atkDmg, a.CDR));
+        Assert.Equal((2f, 55f, 30f), (a.HealthRegen, a.atkDmg, a.CDR));
         // The cooldown is 60 s less 30 percent, 42 s from the cast.
         Play.Wait(26.6f);
         Play.Key(KeyCode.R);
@@ -230,7 +252,9 @@ public class JobTests
         Play.Wait(0.3f);
         Play.Key(KeyCode.R);
         Assert.Equal(2f, a.player.transform.localScale.x);
-        Play.Wait(5.1f);
+        Play.Wait(14.8f);
+        Assert.Equal(2f, a.player.transform.localScale.x);
+        Play.Wait(0.3f);
         Assert.Equal(1f, a.player.transform.localScale.x);
     }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.AI;
 using Xunit;
 
 /// <summary>The rules and branches that the jobs rest on.</summary>
@@ -109,17 +108,16 @@ public class RuleTests
     {
         Play.Load("level4");
         Play.WalkTo(0f, 13.5f);
-        var agent = Play.Get<NavMeshAgent>("SmallEnemy");
-        Play.Mouse(0f, 15f);
+        Play.WalkTo(0f, -6f);
+        Play.Mouse(0f, 5f);
         Play.Key(KeyCode.Q);
-        bool slowed = false;
-        for (int i = 0; i < 90; i++)
-        {
-            Play.Frame();
-            slowed |= agent.speed == 1f;
-        }
-        Assert.True(slowed);
-        Assert.Equal(70f, Play.Get<SmallEnemy>("SmallEnemy").Health);
+        Play.Wait(4.5f);
+        var enemy = Play.Get<SmallEnemy>("SmallEnemy");
+        Assert.Equal(70f, enemy.Health);
+        Play.Click(0f, -40f);
+        float from = enemy.transform.position.z;
+        Play.Wait(2f);
+        Assert.InRange(from - enemy.transform.position.z, 1f, 3f);
     }
 
     [Fact]

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.AI;
 
 /// <summary>
 /// Particle damage shared by player skills and enemy attacks; after a hit it waits 1.5 seconds

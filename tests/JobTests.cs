@@ -183,11 +183,7 @@ public class JobTests
     [InlineData("level4", 300f, 3f, 60f, 45f, true)]
     public void ElementsSetTheStatsAndHealthRegeneratesUpToTheMaximum(string level, float health, float regen, float damage, float cdr, bool earth = false)
     {
-        Engine.Reset();
-        Scenes.Register();
-        Engine.Load(level);
-        Play.Get<Abilities>("mainchar").earth = earth;
-        Play.Frame();
+        Play.Load(level, () => Play.Get<Abilities>("mainchar").earth = earth);
         var a = Play.Get<Abilities>("mainchar");
         Assert.Equal((health, regen, damage, cdr), (a.Health, a.HealthRegen, a.atkDmg, a.CDR));
         a.Health = health - 50f;

@@ -8,11 +8,13 @@ using Xunit;
 /// <summary>Plays the scenes of example/ as a player would: input, frames, and what the scene holds.</summary>
 static class Play
 {
-    public static void Load(string scene)
+    /// <summary>Loads the scene; setUp, if given, runs before its first frame, as the inspector would.</summary>
+    public static void Load(string scene, System.Action setUp = null)
     {
         Engine.Reset();
         Scenes.Register();
         Engine.Load(scene);
+        setUp?.Invoke();
         Frame();
     }
 

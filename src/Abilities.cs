@@ -225,7 +225,7 @@ public class Abilities : MonoBehaviour
                     GetComponent<Control>().isRun = false;
                     transform.LookAt(new Vector3(hit.point.x, transform.position.y, hit.point.z));
                     anim.SetTrigger("water");
-                    GameObject go = Instantiate(waterskill_obj ,SkillShot.position,transform.rotation);
+                    Instantiate(waterskill_obj ,SkillShot.position,transform.rotation);
                     waterAnim = true;
                 }
             }
@@ -243,7 +243,7 @@ public class Abilities : MonoBehaviour
                     anim.SetTrigger("fire");
                     // Fire appears at the clicked point; water and air spawn at SkillShot facing
                     // the hero's new direction.
-                    GameObject go = Instantiate(fireskill_obj ,hit.point,Quaternion.identity);
+                    Instantiate(fireskill_obj ,hit.point,Quaternion.identity);
                     fireAnim = true;
                 }
             }
@@ -258,7 +258,7 @@ public class Abilities : MonoBehaviour
                     GetComponent<Control>().isRun = false;
                     transform.LookAt(new Vector3(hit.point.x, transform.position.y, hit.point.z));
                     anim.SetTrigger("air");
-                    GameObject go = Instantiate(airskill_obj ,SkillShot.position,transform.rotation);
+                    Instantiate(airskill_obj ,SkillShot.position,transform.rotation);
                     airAnim = true;
                 }
             }
@@ -271,7 +271,7 @@ public class Abilities : MonoBehaviour
                 // The expiry branch in Update subtracts titanScale, so it has to stay unchanged
                 // during the form for the size to return.
                 player.gameObject.transform.localScale += titanScale;
-                GameObject go = Instantiate(earthskill_obj, player.transform.position, Quaternion.Euler(new Vector3(-90f, 0, 0)));
+                Instantiate(earthskill_obj, player.transform.position, Quaternion.Euler(new Vector3(-90f, 0, 0)));
                 titanform = true;
             }
         }

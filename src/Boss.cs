@@ -74,7 +74,7 @@ public class Boss : MonoBehaviour
                         int rng = Random.Range(1,4);
                         print(rng);
                         if (rng == 1){
-                            GameObject go1 = Instantiate(attack1,skillSpawner.position,transform.rotation);
+                            Instantiate(attack1,skillSpawner.position,transform.rotation);
                             anim.SetTrigger("attack1");
                             timer = 0f;
                         }
@@ -82,7 +82,7 @@ public class Boss : MonoBehaviour
                             // Only this attack sets isAnim, which stops chasing and attacking
                             // until timer1 passes 5 s.
                             isAnim = true;
-                            GameObject go = Instantiate(attack2,skillSpawner.position,transform.rotation);
+                            Instantiate(attack2,skillSpawner.position,transform.rotation);
                             anim.SetTrigger("attack2");
                             timer = 0f;
                         }
@@ -124,7 +124,7 @@ public class Boss : MonoBehaviour
                         int rng = Random.Range(1,4);
                         print(rng);
                         if (rng == 1){
-                            GameObject go1 = Instantiate(attack1,skillSpawner.position,transform.rotation);
+                            Instantiate(attack1,skillSpawner.position,transform.rotation);
                             anim.SetTrigger("attack1");
                             timer = 0f;
                         }
@@ -154,19 +154,19 @@ public class Boss : MonoBehaviour
                 // until the reset at 6 s.
                 if (timer1 > 1.5f && a == false){
                     for (int i = 0; i < 10; i++){
-                         GameObject go = Instantiate(attack3, new Vector3(transform.position.x + Random.Range(-10,10), transform.position.y, transform.position.z + Random.Range(-10,10)),Quaternion.identity );
+                         Instantiate(attack3, new Vector3(transform.position.x + Random.Range(-10,10), transform.position.y, transform.position.z + Random.Range(-10,10)),Quaternion.identity );
                     }
                     a = true;
                 }
                 if (timer1 > 3f && b == false){
                     for (int i = 0; i < 10; i++){
-                         GameObject go = Instantiate(attack3, new Vector3(transform.position.x + Random.Range(-10,10), transform.position.y, transform.position.z + Random.Range(-10,10)),Quaternion.identity );
+                         Instantiate(attack3, new Vector3(transform.position.x + Random.Range(-10,10), transform.position.y, transform.position.z + Random.Range(-10,10)),Quaternion.identity );
                     }
                     b = true;
                 }
                 if (timer1 > 4.5 && c == false){
                     for (int i = 0; i < 10; i++){
-                         GameObject go = Instantiate(attack3, new Vector3(transform.position.x + Random.Range(-10,10), transform.position.y, transform.position.z + Random.Range(-10,10)),Quaternion.identity );
+                         Instantiate(attack3, new Vector3(transform.position.x + Random.Range(-10,10), transform.position.y, transform.position.z + Random.Range(-10,10)),Quaternion.identity );
                     }
                     timer2 = 0f;
                     c = true;
@@ -254,7 +254,7 @@ public class Boss : MonoBehaviour
                         int rng = Random.Range(1,4);
                         print(rng);
                         if (rng == 1){
-                            GameObject go1 = Instantiate(attack1,skillSpawner.position,transform.rotation);
+                            Instantiate(attack1,skillSpawner.position,transform.rotation);
                             anim.SetTrigger("attack1");
                             timer = 0f;
                         }
@@ -262,7 +262,7 @@ public class Boss : MonoBehaviour
                              // One attack2 per airSpawn point; with an empty array only the
                              // animation plays.
                              for (int i = 0; i < airSpawn.Length; i++){
-                                GameObject go1 = Instantiate(attack2,airSpawn[i].position,airSpawn[i].rotation);
+                                Instantiate(attack2,airSpawn[i].position,airSpawn[i].rotation);
                             }
                             anim.SetTrigger("attack2");
                             timer = 0f;
@@ -303,19 +303,19 @@ public class Boss : MonoBehaviour
     IEnumerator Delay(float a ,bool water, bool fire, bool rock1, bool rock2, bool air){
         yield return new WaitForSeconds(a);
         if (water){
-            GameObject go = Instantiate(attack3, skillSpawner.position, transform.rotation);
+            Instantiate(attack3, skillSpawner.position, transform.rotation);
         }
         if (fire){
-            GameObject go = Instantiate(attack2,new Vector3(transform.position.x,transform.position.y + 0.5f,transform.position.z),Quaternion.identity);
+            Instantiate(attack2,new Vector3(transform.position.x,transform.position.y + 0.5f,transform.position.z),Quaternion.identity);
         }
         if (rock1){
-            GameObject go = Instantiate(attack1,skillSpawner.position,transform.rotation);
+            Instantiate(attack1,skillSpawner.position,transform.rotation);
         }
         if (rock2){
-            GameObject go = Instantiate(attack2,rockSpawner.position,transform.rotation);
+            Instantiate(attack2,rockSpawner.position,transform.rotation);
         }
         if (air){
-            GameObject go = Instantiate(attack3,new Vector3(transform.position.x,transform.position.y + 0.5f,transform.position.z),Quaternion.identity);
+            Instantiate(attack3,new Vector3(transform.position.x,transform.position.y + 0.5f,transform.position.z),Quaternion.identity);
         }
     }
 
@@ -323,7 +323,7 @@ public class Boss : MonoBehaviour
     //Death Function
     private void Death(){
         if (Health <= 0){
-            GameObject go = Instantiate(death_effect,transform.position,Quaternion.identity);
+            Instantiate(death_effect,transform.position,Quaternion.identity);
             // The scene-change object is found by this exact name at death.
             GameObject.Find("SahneGeciş").GetComponent<SahneGeciş>().boosDeath = true;
             Destroy(this.gameObject);

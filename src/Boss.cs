@@ -35,11 +35,11 @@ public class Boss : MonoBehaviour
     public bool air;
     public float Power = 1f;
     /// <summary>
-    /// a, b and c record which of the fire boss's three waves already spawned during one lock.
+    /// Which of the fire boss's three waves already spawned during one lock.
     /// </summary>
-    private bool a;
-    private bool b;
-    private bool c;
+    private bool firstWaveSpawned;
+    private bool secondWaveSpawned;
+    private bool thirdWaveSpawned;
 
     public Transform[] airSpawn;
     public GameObject death_effect;
@@ -152,28 +152,28 @@ public class Boss : MonoBehaviour
                 // Three waves of ten attack3 at 1.5, 3 and 4.5 s into the lock, each offset by a
                 // random integer from -10 to 9 on x and z. The flags keep each wave to one spawn
                 // until the reset at 6 s.
-                if (timer1 > 1.5f && a == false){
+                if (timer1 > 1.5f && firstWaveSpawned == false){
                     for (int i = 0; i < 10; i++){
                          Instantiate(attack3, new Vector3(transform.position.x + Random.Range(-10,10), transform.position.y, transform.position.z + Random.Range(-10,10)),Quaternion.identity );
                     }
-                    a = true;
+                    firstWaveSpawned = true;
                 }
-                if (timer1 > 3f && b == false){
+                if (timer1 > 3f && secondWaveSpawned == false){
                     for (int i = 0; i < 10; i++){
                          Instantiate(attack3, new Vector3(transform.position.x + Random.Range(-10,10), transform.position.y, transform.position.z + Random.Range(-10,10)),Quaternion.identity );
                     }
-                    b = true;
+                    secondWaveSpawned = true;
                 }
-                if (timer1 > 4.5 && c == false){
+                if (timer1 > 4.5 && thirdWaveSpawned == false){
                     for (int i = 0; i < 10; i++){
                          Instantiate(attack3, new Vector3(transform.position.x + Random.Range(-10,10), transform.position.y, transform.position.z + Random.Range(-10,10)),Quaternion.identity );
                     }
                     timer2 = 0f;
-                    c = true;
+                    thirdWaveSpawned = true;
                 }
                 if (timer1 > 6f){
                     isAnim = false;
-                    a=false;b=false;c=false;
+                    firstWaveSpawned=false;secondWaveSpawned=false;thirdWaveSpawned=false;
                     timer1 = 0f;
                 }
             }
@@ -297,11 +297,11 @@ public class Boss : MonoBehaviour
         }
     }
     /// <summary>
-    /// Waits a seconds, then spawns each flagged attack. If the boss is destroyed first the
-    /// coroutine stops and nothing spawns.
+    /// Waits the given seconds, then spawns each flagged attack. If the boss is destroyed first
+    /// the coroutine stops and nothing spawns.
     /// </summary>
-    IEnumerator Delay(float a ,bool water, bool fire, bool rock1, bool rock2, bool air){
-        yield return new WaitForSeconds(a);
+    IEnumerator Delay(float seconds ,bool water, bool fire, bool rock1, bool rock2, bool air){
+        yield return new WaitForSeconds(seconds);
         if (water){
             Instantiate(attack3, skillSpawner.position, transform.rotation);
         }

@@ -12,10 +12,10 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public void Oyna_btn()
     {
-        StartCoroutine(Altyazı());
+        StartCoroutine(FadeToIntro());
     }
 
-    IEnumerator Altyazı()
+    IEnumerator FadeToIntro()
     {
         image.SetActive(true);
         anim.SetTrigger("git");

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class selected : MonoBehaviour
 {
-    private Color bir;
-    private Color iki;
+    private Color firstColor;
+    private Color secondColor;
     public Color select;
     public SkinnedMeshRenderer skin;
     // Start is called before the first frame update
@@ -11,8 +11,8 @@ public class selected : MonoBehaviour
     {
         // Keeps the first two material colors so OnMouseExit can restore them; the renderer needs
         // at least two materials.
-        bir = skin.materials[0].color;
-        iki = skin.materials[1].color;
+        firstColor = skin.materials[0].color;
+        secondColor = skin.materials[1].color;
     }
 
     // Update is called once per frame
@@ -38,7 +38,7 @@ public class selected : MonoBehaviour
     private void OnMouseExit()
     {
         print("3");
-        skin.materials[0].color = bir;
-        skin.materials[1].color = iki;
+        skin.materials[0].color = firstColor;
+        skin.materials[1].color = secondColor;
     }
 }
